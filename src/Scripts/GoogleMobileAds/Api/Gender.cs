@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+	/// <summary>
+	/// An enum representing the gender of user.
+	/// </summary>
+	public enum Gender
+	{
+		Unknown, 
+		Male, 
+		Female
+	}
+}
