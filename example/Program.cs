@@ -15,10 +15,11 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            if (line.Trim().Length == 0)
+            line = line.Trim();
+            if (line.Length == 0)
                 continue;
-            Run(gameMaster, line.Trim());
-            Console.WriteLine(line.Trim() + ": " + Status(gameMaster));
+            Run(gameMaster, line);
+            Console.WriteLine(line + ": " + Status(gameMaster));
         }
     }
 

@@ -44,9 +44,11 @@ namespace UnityEngine
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
             foreach (GameObject gameObject in GameObject.scene.ToArray())
             {
+                if (!gameObject.activeInHierarchy)
+                    continue;
                 foreach (Component component in gameObject.components)
                 {
-                    if (component is MonoBehaviour && gameObject.activeInHierarchy)
+                    if (component is MonoBehaviour)
                         behaviours.Add((MonoBehaviour)component);
                 }
             }
