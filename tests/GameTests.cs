@@ -93,6 +93,9 @@ public class GameTests
         Assert.False(gameMaster.instructions.activeInHierarchy);
         // Random is seeded anew with each scene: stage 39, then not 40.
         Assert.Equal(new[] { "Stage_39(Clone)", "Stage_53(Clone)" }, Stages(gameMaster));
+        // Drawing stage 0 does not end the run.
+        Assert.Equal(200, RunUntil(gameMaster, "SpawnNextStage", GameState.GAMEOVER));
+        Assert.Contains("Stage_0(Clone)", Stages(gameMaster));
     }
 
     [Fact]
@@ -150,6 +153,14 @@ public class GameTests
         RunUntil(gameMaster, "1", GameState.PLAYING);
         Assert.Equal(reached, X(gameMaster.player));
         Assert.Equal(reached, X(gameMaster.cam));
+
+        Run(gameMaster, "PauseMenu");
+        Run(gameMaster, "ToMainMenu");
+        Run(gameMaster, "tap");
+        Run(gameMaster, "go");
+        Run(gameMaster, "fall");
+        RunUntil(gameMaster, "1", GameState.PLAYING);
+        Assert.Equal(0f, X(gameMaster.cam));
     }
 
     [Fact]
@@ -255,7 +266,7 @@ public class GameTests
         foreach (float alpha in new[] { 0.5f, 1f, 0.5f, 0f, 0.5f, 1f })
         {
             Run(gameMaster, "50");
-            Assert.Equal(alpha, text.font.material.color.a, 1);
+            Assert.Equal(alpha, text.color.a, 1);
         }
     }
 

@@ -261,7 +261,7 @@ public class GameMaster : MonoBehaviour
 
     public void SpawnNextStage(Vector3 endPoint)
     {
-        if (endStage + 1 == stageNum)
+        if (!endless && endStage + 1 == stageNum)
         {
             gameState = GameState.GAMEOVER;
             return;
@@ -314,6 +314,7 @@ public class GameMaster : MonoBehaviour
     {
         planetSelectScreen.SetActive(false);
         player.SetActive(true);
+        checkpoint = 0;
 
         if (startPoint == "Neptune" || endPoint == "Neptune")
         {

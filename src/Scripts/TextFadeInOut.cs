@@ -27,7 +27,7 @@ public class TextFadeInOut : MonoBehaviour
         for (float t = 0.0f; t < 1.0; t += Time.deltaTime * speed)
         {
             float a = Mathf.Lerp(startLevel, endLevel, t);
-            gt.font.material.color = new Color(gt.font.material.color.r, gt.font.material.color.g, gt.font.material.color.b, a);
+            gt.color = new Color(gt.color.r, gt.color.g, gt.color.b, a);
             yield return 0;
         }
     }

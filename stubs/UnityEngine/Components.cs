@@ -24,16 +24,6 @@ namespace UnityEngine
     public class GUIText : Component
     {
         public string text;
-        public Font font = new Font();
-    }
-
-    public class Font
-    {
-        public Material material = new Material();
-    }
-
-    public class Material
-    {
         public Color color;
     }
 
