@@ -148,15 +148,15 @@ public class GameMaster : MonoBehaviour
 
         if (gameState != GameState.SELECT && gameState != GameState.GAMEOVER)
         {
-            float camSpeedChange = moveSpeed;
+            float playerSpeed = moveSpeed;
             if (player.transform.position.x < cam.transform.position.x)
-                camSpeedChange = moveSpeed + moveSpeed * 0.15f;
-            float percentChange = camSpeedChange * Time.deltaTime;
+                playerSpeed = moveSpeed + moveSpeed * 0.15f;
+            float playerDistance = playerSpeed * Time.deltaTime;
 
             cam.transform.position = new Vector3(cam.transform.position.x + moveSpeed * Time.deltaTime, 0, cam.transform.position.z);
             GetComponent<Rigidbody2D>().MovePosition(cam.transform.position);
 
-            player.GetComponent<CharacterMove>().Move(percentChange);
+            player.GetComponent<CharacterMove>().Move(playerDistance);
         }
 
         if (gameState == GameState.TITLE)
