@@ -248,13 +248,13 @@ public class GameMaster : MonoBehaviour
     
     void SpawnComet()
     {
-    	GameObject comet = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Comet"));
+    	GameObject comet = GameObject.Instantiate(Resources.Load<GameObject>("Comet"));
     	comet.transform.position = new Vector3(transform.position.x + 30 + (Random.Range(-10f, 100f)), transform.position.y + 18, transform.position.z);
 	}
 
 	void SpawnAsteroid()
 	{
-		GameObject debris = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Debris/Debris_" + Random.Range(0,6).ToString()));
+		GameObject debris = GameObject.Instantiate(Resources.Load<GameObject>("Debris/Debris_" + Random.Range(0,6).ToString()));
 		float yPos = Random.Range(0f,1f) > 0.5f ? -15f : 15f;
 		debris.transform.position = new Vector3(transform.position.x + 30f, transform.position.y + yPos + Random.Range(-2f, 2.1f), transform.position.z);
 	}
@@ -277,7 +277,7 @@ public class GameMaster : MonoBehaviour
             instructions.GetComponent<GUIText>().text = instructionText[stageNum];
         else
             instructions.GetComponent<GUIText>().text = string.Empty;
-        GameObject nextLevel = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Stages/Stage_" + stageNum.ToString()));
+        GameObject nextLevel = GameObject.Instantiate(Resources.Load<GameObject>("Stages/Stage_" + stageNum.ToString()));
         nextLevel.transform.position = new Vector3(endPoint.x, nextLevel.transform.position.y, endPoint.z);
         nextLevel.SetActive(true);
         nextLevel.transform.parent = currentLevel.transform;
